@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using ELRERIA.MCP.Demo.SDK;
 
 namespace ELRERIA.MCP.Demo
@@ -18,13 +19,14 @@ namespace ELRERIA.MCP.Demo
             Show("BindPrinter", manage.BindPrinter());
             Show("QueryPrinterInfo", manage.QueryPrinterInfo(device_id));
             Show("QueryPrinterStatus", manage.QueryPrinterStatus(device_id));
-            Show("PrintHtmlUrl", way.PrintHtmlUrl(device_id));
+            string printed = way.PrintHtmlUrl(device_id);
+            Show("PrintHtmlUrl", printed);
             Show("PrintHtmlCode", way.PrintHtmlCode(device_id));
             Show("PrintRichHtmlCode", way.PrintRichHtmlCode(device_id));
             Show("PrintHtmlToPic", way.PrintHtmlToPic(device_id));
             Show("PrintHtmlToGrayPic", way.PrintHtmlToGrayPic(device_id));
             Show("QueryNotPrintTask", task.QueryNotPrintTask(device_id));
-            Show("QueryPrintTaskStatus", task.QueryPrintTaskStatus());
+            Show("QueryPrintTaskStatus", task.QueryPrintTaskStatus(Regex.Match(printed, "\"cus_orderid\":\"([^\"]*)\"").Groups[1].Value));
             Show("CancelNotPrintTask", task.CancelNotPrintTask(device_id));
             Show("QueryNotPrintTask", task.QueryNotPrintTask(device_id));
             Show("UnBindPrinter", manage.UnBindPrinter());

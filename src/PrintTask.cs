@@ -17,7 +17,7 @@ namespace ELRERIA.MCP.Demo.SDK
         /**
          * 2.4.1 查询打印任务状态
          */
-        public string QueryPrintTaskStatus()
+        public string QueryPrintTaskStatus(string cus_orderid)
         {
             // Dictionary.Add throws on a repeated key, so each parameter name must be added only
             // once.
@@ -25,7 +25,7 @@ namespace ELRERIA.MCP.Demo.SDK
             //公共参数
             param.Add("app_id", ConfigUtil.AppId);
             param.Add("access_token", "t123456");
-            param.Add("cus_orderid", "2018011512126");
+            param.Add("cus_orderid", cus_orderid);
             string responseText = CommonUtil.SendGetRequest(ConfigUtil.YmApi + "/mcp/v2/sys/QueryPrintTaskStatus", param);
             return responseText;
         }

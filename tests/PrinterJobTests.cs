@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Collections.Specialized;
 using System.Web.Script.Serialization;
 using ELRERIA.MCP.Demo.SDK;
 using ELRERIA.MCP.Demo.Stubs;
@@ -77,16 +76,12 @@ namespace ELRERIA.MCP.Demo.Tests
         }
 
         [Fact]
-        public void QueryPrintTaskStatusListsTheFixedOrder()
+        public void QueryPrintTaskStatusListsTheCallersOrder()
         {
-            NameValueCollection para = new NameValueCollection();
-            para.Add("app_id", ConfigUtil.AppId);
-            para.Add("access_token", "t123456");
-            para.Add("device_ids", Device);
-            para.Add("cus_orderid", "2018011512126");
-            para.Add("bill_content", "order 2018011512126");
-            CommonUtil.HttpPostData(ConfigUtil.YmApi + "/mcp/v2/sys/PrintHtmlCode", para);
-            Assert.Contains("\"data\":[{\"cus_orderid\":\"2018011512126\",\"device_id\":\"17080253UJ\"", task.QueryPrintTaskStatus());
+            JavaScriptSerializer json = new JavaScriptSerializer();
+            string reply = way.PrintHtmlUrl(Device);
+            string order = (string)((Dictionary<string, object>)json.Deserialize<Dictionary<string, object>>(reply)["data"])["cus_orderid"];
+            Assert.Contains("\"data\":[{\"cus_orderid\":\"" + order + "\",\"device_id\":\"17080253UJ\"", task.QueryPrintTaskStatus(order));
         }
 
         [Fact]
